@@ -74,7 +74,7 @@ namespace WildGlow
             catch { Dispose(); throw; }
         }
 
-        static bool Project(Collider c, Vector3 near, out SurfaceAnchor anchor)
+        internal static bool Project(Collider c, Vector3 near, out SurfaceAnchor anchor)
         {
             Bounds bounds = c.bounds;
             // The ray starts half a unit above the collider bounds and reaches one unit past its

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+namespace WildGlow
+{
+    [Serializable]
+    public struct Style
+    {
+        public Color Color, Accent;
+    }
+}
