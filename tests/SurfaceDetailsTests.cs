@@ -13,8 +13,9 @@ public class SurfaceDetailsTests
         SurfaceAnchor[] sources = new SurfaceAnchor[count];
         for (int s = 0; s < count; s++) SurfaceDetails.Project(rock, new Vector3(s, 0, 0), out sources[s]);
         Transform parent = new GameObject("parent").transform;
-        return (new SurfaceDetails(parent, null, default, sources), parent.GetChild(0).GetComponent<MeshFilter>().sharedMesh);
+        return (new SurfaceDetails(parent, null, default, sources), MeshUnder(parent));
     }
+    static Mesh MeshUnder(Transform parent) => parent.GetChild(0).GetComponent<MeshFilter>().sharedMesh;
 
     [Fact]
     public void LaysVeinsOnWideRocksAndCrystalsAlone()
@@ -36,5 +37,14 @@ public class SurfaceDetailsTests
         Assert.All(mesh.colors, c => Assert.Equal(.8f * .75f, c.a, 5));
         Object.Destroy(rock.gameObject); details.Tick(Vector3.zero, 0, .5f, .8f);
         Assert.All(mesh.vertices, v => Assert.Equal(Vector3.zero, v)); Assert.All(mesh.colors, c => Assert.Equal(Color.clear, c));
+    }
+
+    [Fact]
+    public void SurfaceGlowLaysTicksAndRemovesTheDetailsAsTheEngineCallsIt()
+    {
+        SurfaceGlow glow = new GameObject("glow").AddComponent<SurfaceGlow>(); glow.Surfaces = new Collider[] { Rock(50) }; glow.Night = 0; glow.Opacity = .5f;
+        glow.SendMessage("OnEnable"); Mesh mesh = MeshUnder(glow.transform); glow.SendMessage("LateUpdate");
+        Assert.Equal(3 * 4 + 9, mesh.vertices.Length); Assert.All(mesh.colors, c => Assert.Equal(.5f * .85f, c.a, 5));
+        glow.SendMessage("OnDisable"); Assert.False(mesh);
     }
 }
