@@ -29,24 +29,24 @@ namespace WildGlow
                 {
                     SurfaceAnchor origin = sources[s];
                     if (!origin.Valid || !origin.Collider) continue;
-                    Vector3 center = origin.World;
+                    Vector3 near = origin.World;
                     float angle = MoteMotion.Hash(s + 65) * Mathf.PI * 2f;
                     for (int step = 0; step < 3; step++)
                     {
                         angle += (MoteMotion.Hash(s * 7 + step) - 0.5f) * 1.2f;
                         Vector3 direction = new Vector3(Mathf.Cos(angle), 0f, Mathf.Sin(angle));
-                        Vector3 nextNear = center + direction * (0.12f + 0.22f * MoteMotion.Hash(s + step + 3));
+                        Vector3 nextNear = near + direction * (0.12f + 0.22f * MoteMotion.Hash(s + step + 3));
                         // A vein stops at the first step whose endpoints miss the collider, lie
                         // over .65 apart or have normals diverging past Dot .6, so it may hold
                         // zero to three segments.
-                        if (!Project(origin.Collider, center, out SurfaceAnchor segmentStart) || !Project(origin.Collider, nextNear, out SurfaceAnchor segmentEnd) || Vector3.Distance(segmentStart.World, segmentEnd.World) > .65f || Vector3.Dot(segmentStart.WorldNormal, segmentEnd.WorldNormal) < .6f) break;
+                        if (!Project(origin.Collider, near, out SurfaceAnchor segmentStart) || !Project(origin.Collider, nextNear, out SurfaceAnchor segmentEnd) || Vector3.Distance(segmentStart.World, segmentEnd.World) > .65f || Vector3.Dot(segmentStart.WorldNormal, segmentEnd.WorldNormal) < .6f) break;
                         // Side is 0.013 from the centerline on each side, giving a strip about
                         // 0.026 wide; the .15 and .8 highlights make one edge brighter than the
                         // other.
                         Vector3 along = (segmentEnd.World - segmentStart.World), side = Vector3.Cross(along, segmentStart.WorldNormal).normalized * .013f;
                         // Each segment appends four vertices as two triangles, and the next step
                         // starts from the unprojected nextNear, so its start is projected again.
-                        int i = anchors.Count; Add(segmentStart, segmentStart.World - side, .15f); Add(segmentStart, segmentStart.World + side, .8f); Add(segmentEnd, segmentEnd.World - side, .15f); Add(segmentEnd, segmentEnd.World + side, .8f); indices.AddRange(new[] { i, i+1, i+2, i+1, i+3, i+2 }); center = nextNear;
+                        int i = anchors.Count; Add(segmentStart, segmentStart.World - side, .15f); Add(segmentStart, segmentStart.World + side, .8f); Add(segmentEnd, segmentEnd.World - side, .15f); Add(segmentEnd, segmentEnd.World + side, .8f); indices.AddRange(new[] { i, i+1, i+2, i+1, i+3, i+2 }); near = nextNear;
                     }
                     if (s % 6 == 0)
                     {
